@@ -1,0 +1,8 @@
+public class PaymentResultCode
+{
+	public const int PAYMENT_SUCCESS = 1;
+
+	public const int PAYMENT_FAILED = 2;
+
+	public const int PAYMENT_NORESULT = -1;
+}
