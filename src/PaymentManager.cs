@@ -60,15 +60,16 @@ public class PaymentManager : TSingleton<PaymentManager>
 			TSingleton<LogSender>.Instance.sendPaymentLog(mCurChargeId);
 
 			PayStatistics.Instance.saveCost(mCurChargeId);
-			if (mCallBack != null)
-			{
-				mCallBack(mCurChargeId, 1 == result, mData);
-			}
 		}
 		else
 		{
 			WDebug.WLog("计费失败");
 			PaymentHandle.OnPaymentFailed(mCurChargeId);
+		}
+		// The callback hears failures too, through its isSuccess argument.
+		if (mCallBack != null)
+		{
+			mCallBack(mCurChargeId, 1 == result, mData);
 		}
 		isWaitingForResult = false;
 	}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class GameCompleteTrigger : MonoBehaviour
+{
+	public GameObject xiongEr;
+}

@@ -1,0 +1,4 @@
+public class HeroData
+{
+	public int roleId;
+}

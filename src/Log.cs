@@ -1,0 +1,22 @@
+using UnityEngine;
+
+namespace ZPStudio
+{
+	public class Log
+	{
+		public static void Error(string format, params object[] args)
+		{
+			Debug.LogError(string.Format(format, args));
+		}
+
+		public static void Warning(string format, params object[] args)
+		{
+			Debug.LogWarning(string.Format(format, args));
+		}
+
+		public static void Info(string format, params object[] args)
+		{
+			Debug.Log(string.Format(format, args));
+		}
+	}
+}

@@ -1,0 +1,22 @@
+namespace ZPStudio
+{
+	/// <summary>
+	/// One shared instance of T, made on first use.
+	/// </summary>
+	public class TSingleton<T> where T : class, new()
+	{
+		private static T instance;
+
+		public static T Instance
+		{
+			get
+			{
+				if (instance == null)
+				{
+					instance = new T();
+				}
+				return instance;
+			}
+		}
+	}
+}
