@@ -17,6 +17,7 @@ public static class Program
 	public const float FrameTime = 0.1f;
 
 	static Dictionary<string, string> shown = new Dictionary<string, string>();
+	static Dictionary<UILabel, int> tipNumbers = new Dictionary<UILabel, int>();
 
 	public static void Main()
 	{
@@ -123,10 +124,15 @@ public static class Program
 			if (!child.gameObject.activeSelf)
 				continue;
 			string at = path + child.name;
+			UILabel label = child.GetComponent<UILabel>();
 			if (child.GetComponent<AlertItem>() != null)
-				now["tip " + i] = child.GetComponent<UILabel>().text;
-			else if (child.GetComponent<UILabel>() != null)
-				now[at] = child.GetComponent<UILabel>().text;
+			{
+				if (!tipNumbers.ContainsKey(label))
+					tipNumbers[label] = tipNumbers.Count + 1;
+				now["tip " + tipNumbers[label]] = label.text;
+			}
+			else if (label != null)
+				now[at] = label.text;
 			else if (child.GetComponent<UISprite>() != null)
 				now[at] = "[" + child.GetComponent<UISprite>().spriteName + "]";
 			Collect(child, at + "/", now);

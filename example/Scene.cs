@@ -62,7 +62,8 @@ public static class Scene
 
 		Transform opening = Child("OpeningPanel", ui).transform;
 		OpeningScene scene = opening.gameObject.AddComponent<OpeningScene>();
-		scene.settingHide = Child("Setting", opening, false);
+		scene.settingHide = Sprite("Setting", opening).gameObject;
+		scene.settingHide.SetActive(false);
 		scene.musicOff = Sprite("MusicOff", opening).gameObject;
 		scene.MoreGame = Sprite("MoreGame", opening).gameObject;
 		scene.KefuObj = Sprite("Kefu", opening).gameObject;

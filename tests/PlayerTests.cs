@@ -85,6 +85,7 @@ public class PlayerTests
 		Assert.Equal(1, TSingleton<TmpRecordMgr>.Instance.OldRoleId);
 		Assert.Equal(40, TSingleton<TmpRecordMgr>.Instance.OldHp);
 		Assert.Equal(2, TSingleton<TmpRecordMgr>.Instance.ChangeRoleId);
+		Assert.Same(GameObject.Find("Level").transform, InitPlayer.getPlayer().transform.parent);
 		Assert.Equal("chuizi", PlayPanel.self.AttackImage.spriteName);
 		Assert.Equal(1, PetControl.instance.transform.childCount);
 		Assert.Equal("pet2_2(Clone)", PetControl.instance.transform.GetChild(0).name);
