@@ -125,6 +125,7 @@ public static class Program
 				continue;
 			string at = path + child.name;
 			UILabel label = child.GetComponent<UILabel>();
+			UISprite sprite = child.GetComponent<UISprite>();
 			if (child.GetComponent<AlertItem>() != null)
 			{
 				if (!tipNumbers.ContainsKey(label))
@@ -133,8 +134,8 @@ public static class Program
 			}
 			else if (label != null)
 				now[at] = label.text;
-			else if (child.GetComponent<UISprite>() != null)
-				now[at] = "[" + child.GetComponent<UISprite>().spriteName + "]";
+			else if (sprite != null)
+				now[at] = "[" + sprite.spriteName + "]";
 			Collect(child, at + "/", now);
 		}
 	}
