@@ -56,7 +56,7 @@ public class OpeningScene : MonoBehaviour
         // An empty or null uid leaves the label blank instead of showing the prefix alone.
         Uid.text = (uid == null || uid.Equals(string.Empty)) ? string.Empty : "玩家编号:" + TSingleton<AldeniaSDK>.Instance.GetUID();
         Invoke("wait",3f);
-        canLoading = true;
+        canLoading = false;
     }
 
     public void wait()
@@ -270,13 +270,13 @@ public class OpeningScene : MonoBehaviour
             if(www.error == null && www.text != null)
             {
                 string result = www.text;
-                // Drops the first two characters and reads the rest as a tick count (100 ns units)
-                // added to the 1970 epoch in local time. Non-numeric text makes long.Parse throw,
-                // which ends the coroutine without showing a panel.
+                // Drops the first two characters and reads the rest as milliseconds added to the
+                // 1970 epoch in local time. Non-numeric text makes long.Parse throw, which ends the
+                // coroutine without showing a panel.
                 string time = result.Substring(2);
                 System.DateTime dtStart = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
                 long lTime = long.Parse(time);
-                System.TimeSpan toNow = new System.TimeSpan(lTime);
+                System.TimeSpan toNow = System.TimeSpan.FromMilliseconds(lTime);
                 DateTime timeNow = dtStart.Add(toNow);
                 
                 if(isCanLogin(timeNow))

@@ -89,9 +89,12 @@ public class RecordUtil
 			for (int s = 0; s < trans.childCount; s++) {
 				dDepth ++;
 				RecordData childRecordData = doRecord.GetChildRecordData (info.prefabUid,dDepth,s);
-				// A missing record leaves that child and its subtree as they are.
+				// A missing record leaves that child and its subtree as they are; the depth raised for
+				// it is lowered here, as the child's own call would have done.
 				if (childRecordData != null) {
 					Deserialize (trans.GetChild (s), childRecordData);
+				} else {
+					dDepth --;
 				}
 			}
 		} 

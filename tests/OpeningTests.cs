@@ -50,6 +50,7 @@ public class OpeningTests
 	public void StartGameIsRefusedUntilAgreedAndTheLoginPanelIsClosed()
 	{
 		World.Start();
+		World.Frames(30);
 		OpeningScene o = OpeningScene.self;
 		o.ClickUserChangeMark();
 		o.OnLoading();

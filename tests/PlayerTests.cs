@@ -122,6 +122,18 @@ public class PlayerTests
 		Near(new Vector3(0, 1, 0), b.position);
 		Near(new Vector3(0, 1, 2), b0.position);
 		Assert.Equal(2, lit.lightmapIndex);
+
+		// A child added after recording has no record; the sibling after it is still found.
+		GameObject shelf = new GameObject("Shelf");
+		Transform x = new GameObject("X").transform, y = new GameObject("Y").transform;
+		x.parent = shelf.transform;
+		y.parent = shelf.transform;
+		y.position = new Vector3(0, 0, 3);
+		RecordData shelfData = shelf.AddComponent<RecordInfo>().Serialized(8);
+		new GameObject("X0").transform.parent = x;
+		y.localPosition = new Vector3(9, 9, 9);
+		shelf.GetComponent<RecordInfo>().Deserialize(shelfData);
+		Near(new Vector3(0, 0, 3), y.position);
 	}
 
 	[Fact]
