@@ -8,17 +8,13 @@ public class JavaInterface : MonoBehaviour
 
 	private void Awake()
 	{
-		UnityEngine.Object.DontDestroyOnLoad(base.gameObject);
+		DontDestroyOnLoad(gameObject);
 		PaymentSDK.getInstance().PaymentSDKOnCreat();
 	}
 
 	public void handleResult(string result)
 	{
-		Log.Error("JavaInterface___result = {0}", new object[]
-		{
-			result
-		});
-		int result2 = int.Parse(result);
-		TSingleton<PaymentManager>.Instance.onPaymentResult(result2);
+		Log.Error("JavaInterface___result = {0}", result);
+		TSingleton<PaymentManager>.Instance.onPaymentResult(int.Parse(result));
 	}
 }

@@ -27,16 +27,13 @@ public class PayStatistics
 		PayCost payConfig = ConfigManager.Instance.GetPayConfig(chargeId);
 		if (payConfig == null)
 		{
-			ZPStudio.Log.Error("Get Charge Config error. chargeId = {0}", new object[]
-			{
-				(int)chargeId
-			});
+			ZPStudio.Log.Error("Get Charge Config error. chargeId = {0}", (int)chargeId);
 			return;
 		}
 		int yuan = payConfig.GetYuan();
 		this.TotalPrice += yuan;
-		int @int = PlayerPrefs.GetInt("DailyPay_Total", 0);
-		if (@int != DateTime.Now.Day)
+		int payDay = PlayerPrefs.GetInt("DailyPay_Total", 0);
+		if (payDay != DateTime.Now.Day)
 		{
 			PlayerPrefs.SetInt("DailyPay_Total", DateTime.Now.Day);
 			this.DailyPay = yuan;
