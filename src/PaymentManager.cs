@@ -36,7 +36,7 @@ public class PaymentManager : TSingleton<PaymentManager>
 
         if (Application.platform == RuntimePlatform.WindowsPlayer)  // dev code for windows
         {
-            onPaymentResult((int)PaymentResultCode.PAYMENT_SUCCESS);
+            onPaymentResult(PaymentResultCode.PAYMENT_SUCCESS);
         }
         else
         {
@@ -47,10 +47,7 @@ public class PaymentManager : TSingleton<PaymentManager>
 
 	public void onPaymentResult(int result)
 	{
-		Log.Info("Pay___onPaymentResult, result = {0}", new object[]
-		{
-			result
-		});
+		Log.Info("Pay___onPaymentResult, result = {0}", result);
 		Time.timeScale = timeScale;
 
 		if (result == PaymentResultCode.PAYMENT_SUCCESS)
@@ -69,7 +66,7 @@ public class PaymentManager : TSingleton<PaymentManager>
 		// The callback hears failures too, through its isSuccess argument.
 		if (mCallBack != null)
 		{
-			mCallBack(mCurChargeId, 1 == result, mData);
+			mCallBack(mCurChargeId, result == PaymentResultCode.PAYMENT_SUCCESS, mData);
 		}
 		isWaitingForResult = false;
 	}
