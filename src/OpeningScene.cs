@@ -424,9 +424,9 @@ public class OpeningScene : MonoBehaviour
             if (productIdentifier == "com.dorteza.bearadventure2.giftpet")
             {
                 WDebug.WLog("恢复宠物大礼包");
-                for (int i = 0; i < 8; i++)
+                for (int i = 0; i < Pet_Manager.PetCount; i++)
                 {
-                    // Only raises pets 1..8 to level 1; higher levels are kept.
+                    // Only raises unowned pets to level 1; higher levels are kept.
                     if (Pet_Manager.GetPetLevel(i + 1) < 1)
                         Pet_Manager.SetPetLevel(i + 1, 1);
                 }
