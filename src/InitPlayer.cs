@@ -36,8 +36,8 @@ public class InitPlayer : MonoBehaviour {
 			if(gameComplete)
 			{
 				GameObject xiongEr = gameComplete.GetComponent<GameCompleteTrigger>().xiongEr;
-				Texture2D Texture=Resources.Load("texture/chr/texture_xiongda",typeof(Texture2D)) as Texture2D;
-				changeTexture(xiongEr.transform,"texture_xionger",Texture);
+				Texture2D texture=Resources.Load("texture/chr/texture_xiongda",typeof(Texture2D)) as Texture2D;
+				changeTexture(xiongEr.transform,"texture_xionger",texture);
 			}
 		}
 		CameraControl.self.SetTarget (curPlayer);
